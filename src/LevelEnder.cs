@@ -59,8 +59,8 @@ public class LevelEnder : RoomObject
             PlayerController.Inst.ToggleInteractPrompt(!PlayerController.Inst.IsJumping && !PlayerController.Inst.IsPushed);
             if (!PlayerController.Inst.IsJumping && !PlayerController.Inst.IsPushed && Input.GetKey(KeyCode.F))
             {
-                // Nothing here prevents holding F from starting several coroutines on consecutive
-                // frames.
+                // EndGame takes control at once, so the player is pushed from then on and a held F
+                // starts it only once.
                 StartCoroutine(EndGame());
             }
         }

@@ -1,0 +1,9 @@
+/// <summary>
+/// What killed the player.
+/// </summary>
+public enum HazardType
+{
+    Electricity,
+    Spikes,
+    Fire
+}
