@@ -201,8 +201,11 @@ public static class LevelScene
     {
         GameObject level = Obj(name, parent, x, 0);
         Transform root = Obj("LevelRoot", level.transform, 0, 0).AddComponent<Rigidbody2D>().transform;
-        GameObject wall = Render(Obj("Wall", root, 10, -2, 1, 4), "wall").gameObject;
-        wall.tag = "Hazard";
+        foreach (GameObject wall in new[] { Obj("Wall", root, 10, -2, 1, 4), Obj("Floor", root, 15, -5, 40, 1) })
+        {
+            Render(wall, "wall");
+            wall.tag = "Hazard";
+        }
         Render(Obj("Blower", root, 5, 0, 2, 8), "blower").gameObject.AddComponent<Blower>();
         level.AddComponent<ScrollingMinigameLevel>().scrollSpeed = new Vector2(-2, 0);
         level.SetActive(false);

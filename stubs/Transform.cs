@@ -23,7 +23,6 @@ namespace UnityEngine
 
         public Quaternion rotation
         {
-            get => localRotation;
             set => localRotation = value;
         }
 
@@ -31,7 +30,6 @@ namespace UnityEngine
 
         public Vector3 right
         {
-            get => localRotation * Vector3.right;
             set => localRotation = Quaternion.LookRotation(Vector3.forward, new Vector3(-value.y, value.x, 0));
         }
 

@@ -46,8 +46,7 @@ public class JobTests : SceneTest
     [Fact]
     public void SwitchMinigameWonTurnsTheSystemOn()
     {
-        Run("A", 30);
-        Run("F", 1);
+        PressSwitch("A");
         Assert.True(MinigameController.inst.isRunning);
         Assert.True(Player.IsPushed);
         Seconds(9.1f);
@@ -59,8 +58,7 @@ public class JobTests : SceneTest
     [Fact]
     public void SurvivalObjectsAppearAtTheirTimesAndTurnOnResetsThem()
     {
-        Run("A", 30);
-        Run("F", 1);
+        PressSwitch("A");
         Transform root = LevelRoot("Electric Minigame");
         GameObject simple = root.Find("Simple Projectile").gameObject;
         GameObject zigzag = root.Find("Zigzag Projectile").gameObject;
@@ -80,8 +78,7 @@ public class JobTests : SceneTest
     [Fact]
     public void ScrollingLevelScrollsStopsWhenPausedAndResets()
     {
-        Run("W", 30);
-        Run("F", 1);
+        PressSwitch("W");
         Transform root = LevelRoot("Fire Minigame");
         Seconds(1);
         Assert.Equal(-2, root.localPosition.x, 1);
@@ -99,8 +96,7 @@ public class JobTests : SceneTest
     [Fact]
     public void ProjectilesGrowFlyZigzagHomeAndAHitLoses()
     {
-        Run("A", 30);
-        Run("F", 1);
+        PressSwitch("A");
         Transform root = LevelRoot("Electric Minigame");
         Transform simple = root.Find("Simple Projectile");
         Run("", 15);
@@ -122,8 +118,7 @@ public class JobTests : SceneTest
     [Fact]
     public void BlowerLiftsThePopoutPlayerOverTheWall()
     {
-        Run("W", 30);
-        Run("F", 1);
+        PressSwitch("W");
         Seconds(3.3f);
         Assert.True(PopoutPlayerController.inst.rbRef.velocity.y > 1);
         Seconds(6);
@@ -224,8 +219,7 @@ public class JobTests : SceneTest
     {
         Seconds(7.1f);
         Assert.Contains(AudioSource.played, sound => sound.EndsWith(" 0.25"));
-        Run("A", 30);
-        Run("F", 1);
+        PressSwitch("A");
         AudioSource.played.Clear();
         Seconds(7.5f);
         Assert.Empty(AudioSource.played);

@@ -64,8 +64,7 @@ public class RuleTests : SceneTest
     public void SwitchOfASystemAlreadyOnStartsNothing()
     {
         Activate(LevelSystem.Electric);
-        Run("A", 30);
-        Run("F", 1);
+        PressSwitch("A");
         Assert.False(MinigameController.inst.isRunning);
         Assert.False(LevelScene.Prompt.activeSelf);
     }

@@ -49,6 +49,15 @@ public abstract class SceneTest
     }
 
     /// <summary>
+    /// Walks from the start to the switch that way and presses F.
+    /// </summary>
+    protected static void PressSwitch(string way)
+    {
+        Run(way, 30);
+        Run("F", 1);
+    }
+
+    /// <summary>
     /// Walks through the next door that way and waits until the player is in the new room.
     /// </summary>
     protected static void ChangeRoom(string key)
