@@ -207,8 +207,9 @@ public static class LevelScene
             wall.tag = "Hazard";
         }
         Render(Obj("Blower", root, 5, 0, 2, 8), "blower").gameObject.AddComponent<Blower>();
-        level.AddComponent<ScrollingMinigameLevel>().scrollSpeed = new Vector2(-2, 0);
+        ScrollingMinigameLevel scrolling = level.AddComponent<ScrollingMinigameLevel>();
+        scrolling.scrollSpeed = new Vector2(-2, 0);
         level.SetActive(false);
-        return level.GetComponent<ScrollingMinigameLevel>();
+        return scrolling;
     }
 }
