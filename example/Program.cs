@@ -18,15 +18,7 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            int frames = 1;
-            Input.held.Clear();
-            foreach (string word in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
-            {
-                if (int.TryParse(word, out int count))
-                    frames = count;
-                else if (Enum.TryParse(word, true, out KeyCode key))
-                    Input.held.Add(key);
-            }
+            int frames = Hold(line);
             for (int i = 0; i < frames; i++)
             {
                 bool running = MinigameController.inst.isRunning;
@@ -36,6 +28,23 @@ public static class Program
             }
             Console.WriteLine(State(lastMinigame));
         }
+    }
+
+    /// <summary>
+    /// Holds the keys that the line names and returns its number of frames, 1 if it names none.
+    /// </summary>
+    public static int Hold(string line)
+    {
+        int frames = 1;
+        Input.held.Clear();
+        foreach (string word in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+        {
+            if (int.TryParse(word, out int count))
+                frames = count;
+            else if (Enum.TryParse(word, true, out KeyCode key))
+                Input.held.Add(key);
+        }
+        return frames;
     }
 
     private static string State(string lastMinigame)

@@ -27,9 +27,7 @@ public abstract class SceneTest
 
     protected static void Run(string keys, int frames)
     {
-        Input.held.Clear();
-        foreach (string key in keys.Split(' ', StringSplitOptions.RemoveEmptyEntries))
-            Input.held.Add(Enum.Parse<KeyCode>(key));
+        Program.Hold(keys);
         for (int i = 0; i < frames; i++)
             Engine.Frame();
     }
