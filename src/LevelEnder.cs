@@ -32,8 +32,8 @@ public class LevelEnder : RoomObject
     private void SpriteSwap()
     {
         bool allActive = true;
-        // Checks systems 0 to 3, so the enum's first four values must be the required systems.
-        for (int i = 0; i < 4; ++i)
+        // Every system before MAX must be on.
+        for (int i = 0; i < (int)LevelSystem.MAX; ++i)
         {
             if (!Level.Inst.IsSystemActive((LevelSystem)i))
             {
@@ -46,7 +46,7 @@ public class LevelEnder : RoomObject
     private void OnTriggerStay2D(Collider2D collision)
     {
         bool allActive = true;
-        for (int i = 0; i < 4; ++i)
+        for (int i = 0; i < (int)LevelSystem.MAX; ++i)
         {
             if (!Level.Inst.IsSystemActive((LevelSystem)i))
             {
